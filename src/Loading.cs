@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class Loading : MonoBehaviour
+{
+	private GameControl gameControl;
+	private BannersControl banners;
+	
+	void Start () 
+	{
+		#region BannersControl Find...
+		GameObject objBannersControl = GameObject.FindWithTag ("BannersControl");
+		
+		if (objBannersControl != null)
+			banners = objBannersControl.GetComponent<BannersControl> ();
+		#endregion
+		
+		// banners is used without a null check, so a scene with no object tagged BannersControl
+		// fails here.
+		banners.ShowInterstitial();
+	
+		#region GameControl Find...
+		GameObject objGameControl = GameObject.FindWithTag ("GameControl");
+
+		if (objGameControl != null)
+		{
+			gameControl = objGameControl.GetComponent<GameControl> ();
+			// Loads the scene BtnLoad stored in loadScene; without a GameControl this scene stays
+			// where it is.
+			Application.LoadLevel (gameControl.loadScene);			
+		}
+		#endregion
+	}	
+}
