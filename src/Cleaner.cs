@@ -22,7 +22,7 @@ public class Cleaner : MonoBehaviour
 		if(col.gameObject.tag == "Player")
 		{
 			// The camera stops following before the player object is destroyed.
-			GameObject.FindGameObjectWithTag("MainCamera").GetComponent<CameraFollow>().enabled = false;
+			GameObject.FindGameObjectWithTag("MainCamera").GetComponent<FollowPlayer>().enabled = false;
 			
 			if(GameObject.FindGameObjectWithTag("HealthBar").activeSelf)
 			{
