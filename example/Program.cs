@@ -31,8 +31,6 @@ for (int frame = 0; frame < 3000 && Engine.FindAll<Enemy>().Count(e => !e.Activi
 	Enemy[] enemies = Engine.FindAll<Enemy>();
 	for (; spawned < enemies.Length; spawned++)
 		System.Console.WriteLine("t=" + Time.time.ToString("0.00") + " enemy " + (spawned + 1) + " spawned at " + enemies[spawned].transform.position);
-	for (; killed < enemies.Count(e => !e.Activity()); killed++)
-		System.Console.WriteLine("t=" + Time.time.ToString("0.00") + " kill " + (killed + 1));
 	// Each bullet in flight reaches the first live enemy.
 	foreach (Bullet bullet in Engine.FindAll<Bullet>())
 	{
@@ -41,6 +39,8 @@ for (int frame = 0; frame < 3000 && Engine.FindAll<Enemy>().Count(e => !e.Activi
 		if (target != null)
 			bullet.SendMessage("OnTriggerEnter2D", target.collider2D);
 	}
+	for (; killed < enemies.Count(e => !e.Activity()); killed++)
+		System.Console.WriteLine("t=" + Time.time.ToString("0.00") + " kill " + (killed + 1));
 }
 System.Console.WriteLine("shots fired: " + shots.Count + ", ammunition left: " + (slot.ammunition < 0 ? "unlimited" : slot.ammunition.ToString()));
 

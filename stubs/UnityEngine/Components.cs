@@ -11,18 +11,17 @@ namespace UnityEngine
 	{
 		public Vector2 velocity;
 		public float angularVelocity;
-		public float mass = 1f;
 		public bool fixedAngle;
 
-		/// <summary>A force over one physics step changes the velocity.</summary>
+		/// <summary>A force over one physics step changes the velocity of a body of mass 1.</summary>
 		public void AddForce(Vector2 force)
 		{
-			velocity += force * (Time.fixedDeltaTime / mass);
+			velocity += force * Time.fixedDeltaTime;
 		}
 
 		public void AddTorque(float torque)
 		{
-			angularVelocity += torque * (Time.fixedDeltaTime / mass);
+			angularVelocity += torque * Time.fixedDeltaTime;
 		}
 	}
 
@@ -182,7 +181,7 @@ namespace UnityEngine
 	{
 		public float speed = 1f;
 		[NonSerialized] public readonly HashSet<string> triggers = new HashSet<string>();
-		[NonSerialized] readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+		[NonSerialized] public readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 
 		public void SetTrigger(string name)
 		{
@@ -192,12 +191,6 @@ namespace UnityEngine
 		public void SetFloat(string name, float value)
 		{
 			floats[name] = value;
-		}
-
-		public float GetFloat(string name)
-		{
-			float value;
-			return floats.TryGetValue(name, out value) ? value : 0f;
 		}
 	}
 

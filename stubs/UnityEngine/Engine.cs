@@ -38,7 +38,7 @@ namespace UnityEngine
 		/// <summary>A touch for the next frame.</summary>
 		public static void Touch(Vector2 position, TouchPhase phase = TouchPhase.Began)
 		{
-			touches.Add(new Touch { position = position, phase = phase, fingerId = touches.Count });
+			touches.Add(new Touch { position = position, phase = phase });
 		}
 
 		/// <summary>A touch that begins on the middle of a GUI button, for the next frame.</summary>
