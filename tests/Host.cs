@@ -44,6 +44,21 @@ public abstract class Host : System.IDisposable
 		Engine.Frame();
 	}
 
+	/// <summary>A level whose wave 1 is one enemy at the left spawn point, spawned and awake.</summary>
+	protected static Enemy SpawnOneEnemy(System.Action before = null)
+	{
+		Level(() =>
+		{
+			WaveControl waves = Find<WaveControl>("waveControl");
+			waves.spawnPoints = new[] { waves.spawnPoints[0] };
+			waves.enemiesWave = 1;
+			if (before != null)
+				before();
+		});
+		Engine.Frames(27);
+		return Engine.FindAll<Enemy>().Single();
+	}
+
 	/// <summary>A touch that begins on the named button, then frames.</summary>
 	protected static void Touch(string button, int frames = 1)
 	{

@@ -43,6 +43,11 @@ public class JobTests : Host
 		Assert.Contains("gunLevel_1: 0" + System.Environment.NewLine, Output(() => Game.Print()));
 	}
 
+	static GUITexture[] LevelIcons()
+	{
+		return Enumerable.Range(0, 5).Select(i => Scenes.Button("icon", null, 0f, 0f)).ToArray();
+	}
+
 	static void UpgradeButton(string item, int level, int price, float x)
 	{
 		GameObject parent = Scenes.Make(item + " " + level);
@@ -57,7 +62,7 @@ public class JobTests : Host
 		button.btnInactive = new Texture();
 		foreach (System.Reflection.FieldInfo field in typeof(BtnUpgrade).GetFields().Where(f => f.FieldType == typeof(GUIText)))
 			field.SetValue(button, Scenes.Text(field.Name, parent.transform));
-		button.levelIcons = Enumerable.Range(0, 5).Select(i => Scenes.Button("icon", parent.transform, 0f, 0f)).ToArray();
+		button.levelIcons = LevelIcons();
 		Scenes.Button(item + " " + level + " act", button.transform, x, 0.5f).gameObject.AddComponent<BtnUpgradeAct>();
 	}
 
@@ -80,7 +85,7 @@ public class JobTests : Host
 					full.item = "Gun-1";
 					full.level = level;
 					full.parent = Scenes.Make("full " + level);
-					full.levelIcons = Enumerable.Range(0, 5).Select(i => Scenes.Button("icon", null, 0f, 0f)).ToArray();
+					full.levelIcons = LevelIcons();
 				}
 			}
 			if (name == "Buy")
@@ -91,7 +96,7 @@ public class JobTests : Host
 				info.itemIco = Scenes.Button("ico", null, 0f, 0f);
 				info.icoTab = new[] { new UpgradeInfo.ItemIco { item = "Gun-1", ico = gunIcon } };
 				info.levelIcon = new Texture();
-				info.levelIcons = Enumerable.Range(0, 5).Select(i => Scenes.Button("icon", null, 0f, 0f)).ToArray();
+				info.levelIcons = LevelIcons();
 				BtnBuy buy = Scenes.Button("buy", null, 0.5f, 0.1f).gameObject.AddComponent<BtnBuy>();
 				buy.load = "Shop";
 				buy.allGold = Scenes.Text("gold").gameObject.AddComponent<PrintData>();
@@ -543,11 +548,9 @@ public class JobTests : Host
 	public void Job14_Enemies()
 	{
 		EnemyNavigation waypoint = null;
-		Level(() =>
+		Enemy enemy = SpawnOneEnemy(() =>
 		{
 			WaveControl waves = Find<WaveControl>("waveControl");
-			waves.spawnPoints = new[] { waves.spawnPoints[0] };
-			waves.enemiesWave = 1;
 			waves.bonuses = new[] { Scenes.Prefab("bonus").AddComponent<Rigidbody2D>().gameObject };
 			waves.bonusChance = 100;
 			GameObject prefab = waves.enemies[0];
@@ -572,8 +575,6 @@ public class JobTests : Host
 			waypoint.facingRight = true;
 			waypoint.perFree = 100;
 		});
-		Engine.Frames(27);
-		Enemy enemy = Engine.FindAll<Enemy>().Single();
 		Assert.InRange(enemy.rigidbody2D.velocity.x, 6f, 6.7f);
 		Assert.Contains("Attack", enemy.GetComponent<Animator>().triggers);
 		Assert.Equal(20f, GameObject.Find("enemyBullet(Clone)").rigidbody2D.velocity.x);

@@ -167,20 +167,6 @@ public class RuleTests : Host
 		Assert.Equal(1f, power.speedFactor);
 	}
 
-	static Enemy SpawnOneEnemy(System.Action before = null)
-	{
-		Level(() =>
-		{
-			WaveControl waves = Find<WaveControl>("waveControl");
-			waves.spawnPoints = new[] { waves.spawnPoints[0] };
-			waves.enemiesWave = 1;
-			if (before != null)
-				before();
-		});
-		Engine.Frames(27);
-		return Engine.FindAll<Enemy>().Single();
-	}
-
 	[Fact]
 	public void EnemyNavigation_FacingFilterAndTrackingBoxes()
 	{

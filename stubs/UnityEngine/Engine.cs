@@ -176,14 +176,11 @@ namespace UnityEngine
 			Invocation due;
 			while ((due = invokes.Where(i => i.time <= Time.time).OrderBy(i => i.time).FirstOrDefault()) != null)
 			{
-				if (due.repeat > 0f)
+				if (due.repeat > 0f && !due.target.destroyed)
 					due.time += due.repeat;
 				else
 					invokes.Remove(due);
-				if (due.target.destroyed)
-					invokes.Remove(due);
-				else
-					Call(due.target, due.method, null);
+				Call(due.target, due.method, null);
 			}
 		}
 
@@ -214,7 +211,7 @@ namespace UnityEngine
 				Component component = (Component)obj;
 				component.destroyed = true;
 				component.gameObject.components.Remove(component);
-				invokes.RemoveAll(i => i.target == component);
+				invokes.RemoveAll(i => i.target.destroyed);
 				return;
 			}
 			foreach (Transform child in go.transform.children.ToList())
@@ -251,10 +248,11 @@ namespace UnityEngine
 		/// <summary>As the inspector leaves a new script: public arrays empty and strings "", not null.</summary>
 		internal static void Serialize(Component script)
 		{
-			foreach (FieldInfo field in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
-				if (field.GetValue(script) == null && field.FieldType.IsArray)
+			foreach (FieldInfo field in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)
+				.Where(f => f.GetValue(script) == null))
+				if (field.FieldType.IsArray)
 					field.SetValue(script, Array.CreateInstance(field.FieldType.GetElementType(), 0));
-				else if (field.GetValue(script) == null && field.FieldType == typeof(string))
+				else if (field.FieldType == typeof(string))
 					field.SetValue(script, string.Empty);
 		}
 
