@@ -40,18 +40,19 @@ public class AddAmmu : MonoBehaviour
 		{
 			if(col.gameObject.tag == "Player")
 			{	
+				// Any missing or disabled gun stops the pickup before a gun gets ammo; it stays active
+				// for a later contact.
 				for(int i=0; i < guns.Length; i++)
 				{
-					// Stops at the first missing or disabled gun; the pickup stays active for a
-					// later contact.
-					if(guns[i] != null && guns[i].enabled == true)
-					{
-						guns[i].AddAmount(numberAmmu[i]);
-					}
-					else
+					if(guns[i] == null || guns[i].enabled == false)
 					{
 						return;
 					}
+				}
+				
+				for(int i=0; i < guns.Length; i++)
+				{
+					guns[i].AddAmount(numberAmmu[i]);
 				}
 				
 				// Blocks repeat pickups while the object is kept alive because remove is false.

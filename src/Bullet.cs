@@ -20,6 +20,7 @@ public class Bullet : MonoBehaviour
 	public float delayExp;
 	public bool groundExp;
 	
+	private bool exploded = false;
 	
 	//---------------------------------------------------------
 
@@ -92,7 +93,13 @@ public class Bullet : MonoBehaviour
 	
 	void Explosion()
 	{
-		// Destroy takes effect after this frame, so transform is still readable below.
+		// Destroy takes effect after this frame, so transform is still readable below; later
+		// contacts or the timer in it explode no more.
+		if(exploded)
+		{
+			return;
+		}
+		exploded = true;
 		Destroy(gameObject);	
 		
 		Quaternion random = Quaternion.Euler(0f, 0f, Random.Range(0f, 360f));

@@ -76,13 +76,13 @@ public class Enemy : MonoBehaviour
 				autoControl = true;
 				inertiaTime = 0f;
 				// A player behind the enemy triggers a turn with chance flipTracking out of 100;
-				// with 90, rolls 0..90 flip, so about 91%.
+				// with 90, rolls 0..89 flip, so 90%.
 				if (onBackCheck)
 				{
 					if (Physics2D.Linecast(center.position, backCheck.position, 1 << LayerMask.NameToLayer("Player")))
 					{
 						int change = Random.Range(0, 100);
-						if (change <= flipTracking)
+						if (change < flipTracking)
 						{
 							Flip();
 							offNav = true;

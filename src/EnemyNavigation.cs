@@ -107,9 +107,8 @@ public class EnemyNavigation : MonoBehaviour
 							}
 						}
 
-						// Range(0,100) gives 0..99 and the test is <=, so a percent of p passes
-						// p+1 rolls out of 100.
-						if (n <= percent)
+						// Range(0,100) gives 0..99, so a percent of p passes p rolls out of 100.
+						if (n < percent)
 						{
 							//Flip
 							if (flip)

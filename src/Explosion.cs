@@ -15,7 +15,7 @@ public class Explosion : MonoBehaviour
 
 	void Start()
 	{
-		// Holds at most 20 surviving enemies per explosion; a 21st would overflow the array.
+		// Room for 20 surviving enemies per explosion; it doubles when full.
 		enemyHit = new GameObject[20];
 	}
 
@@ -54,6 +54,10 @@ public class Explosion : MonoBehaviour
 			if (enemy.Activity())
 			{
 				enemyHitIndex ++;
+				if (enemyHitIndex == enemyHit.Length)
+				{
+					System.Array.Resize(ref enemyHit, enemyHit.Length * 2);
+				}
 				enemyHit[enemyHitIndex] = col.gameObject;
 			}
 		}

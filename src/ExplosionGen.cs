@@ -6,6 +6,8 @@ public class ExplosionGen : MonoBehaviour
 	public float delayExp;
 	public bool GroundExp;
 
+	private bool exploded = false;
+
 	void Start()
 	{
 		if (delayExp > 0f)
@@ -41,6 +43,12 @@ public class ExplosionGen : MonoBehaviour
 	//Explosion generation
 	void Explosion()
 	{
+		// Destroy takes effect after this frame; later contacts or the timer in it explode no more.
+		if (exploded)
+		{
+			return;
+		}
+		exploded = true;
 		Destroy(gameObject);
 		if (explosion != null)
 		{

@@ -231,13 +231,17 @@ public class Gun : MonoBehaviour {
 
     /// <summary>
     /// Reserve plus loaded rounds never exceed ammunitionMax. For example, max 100 with 20 loaded:
-    /// 90+10 becomes 80.
+    /// 90+10 becomes 80. An active gun with an empty magazine starts a reload.
     /// </summary>
     public void AddAmount(int number){
         ammunition += number;
         if (ammunition + bulletNumber > ammunitionMax)
             ammunition = ammunitionMax - bulletNumber;
         changeGun.AddAmount(ammunition + bulletNumber);
+        if (activate && bulletNumber == 0 && !reloadCount){
+            reloadCount = true;
+            audio.Play();
+        }
     }
 
     void IsReadyFire(){

@@ -14,9 +14,8 @@ public class Loading : MonoBehaviour
 			banners = objBannersControl.GetComponent<BannersControl> ();
 		#endregion
 		
-		// banners is used without a null check, so a scene with no object tagged BannersControl
-		// fails here.
-		banners.ShowInterstitial();
+		if (banners != null)
+			banners.ShowInterstitial();
 	
 		#region GameControl Find...
 		GameObject objGameControl = GameObject.FindWithTag ("GameControl");

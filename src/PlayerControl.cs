@@ -60,14 +60,14 @@ public class PlayerControl : MonoBehaviour {
 
         anim.SetFloat("Speed", Mathf.Abs(h));
 
-        // Force is added only while speed along the input direction is under maxSpeed. Input
-        // against the motion always applies.
-        if (h * rigidbody2D.velocity.x < maxSpeed)
+        // Force is added only while speed along the input direction is under maxSpeed times
+        // speedFactor. Input against the motion always applies.
+        if (h * rigidbody2D.velocity.x < maxSpeed * powerUp.speedFactor)
             rigidbody2D.AddForce(Vector2.right * h * moveForce);
 
         // Horizontal speed is clamped to maxSpeed times speedFactor. For example, 5 × 1.5 gives
         // 7.5.
-        if (Mathf.Abs(rigidbody2D.velocity.x) > maxSpeed)
+        if (Mathf.Abs(rigidbody2D.velocity.x) > maxSpeed * powerUp.speedFactor)
             rigidbody2D.velocity = new Vector2(Mathf.Sign(rigidbody2D.velocity.x) * maxSpeed * powerUp.speedFactor, rigidbody2D.velocity.y);
 
         if (h > 0 && !facingRight)

@@ -63,10 +63,10 @@ public class StatisticsControl : MonoBehaviour
 	}
 
 	//---------------------------------------------------------------
-	public bool UserLogin(bool update=false)
+	public bool UserLogin(bool update=false, System.Action show=null)
 	{
 		// Authenticate answers through the callback, so the returned login holds whatever result
-		// has been stored by the time this method returns.
+		// has been stored by the time this method returns; show runs in the callback once signed in.
 		Social.localUser.Authenticate((bool success) => 
 		{
 			if (success) 
@@ -86,6 +86,10 @@ public class StatisticsControl : MonoBehaviour
 					CheckFullUpgrade();
 				}
 				Login(true);
+				if(show != null)
+				{
+					show();
+				}
 			} 
 			else 
 			{
@@ -194,18 +198,12 @@ public class StatisticsControl : MonoBehaviour
 	//---------------------------------------------------------------
 	public void DisBestScore()
 	{
-		if(UserLogin(true))
-		{
-			PlayGamesPlatform.Instance.ShowLeaderboardUI();
-		}
+		UserLogin(true, PlayGamesPlatform.Instance.ShowLeaderboardUI);
 	}
 	
 	//---------------------------------------------------------------
 	public void DisAchievements()
 	{
-		if(UserLogin(true))
-		{
-			Social.ShowAchievementsUI();
-		}
+		UserLogin(true, Social.ShowAchievementsUI);
 	}
 }

@@ -173,6 +173,12 @@ public class JobTests : Host
 		Engine.Frame();
 		Touch("direct");
 		Assert.Equal("End", Application.loadedLevelName);
+
+		UnityEngine.Object.Destroy(GameObject.FindWithTag("BannersControl"));
+		Engine.Frame();
+		Scenes.Make("loadingWithoutAds").AddComponent<Loading>();
+		Engine.Frame();
+		Assert.Equal("Level", Application.loadedLevelName);
 	}
 
 	[Fact]
@@ -282,6 +288,8 @@ public class JobTests : Host
 		body.velocity = Vector2.zero;
 		Player.GetComponent<PowerUp>().PowerAdd(1.5f, 1f, 1f, 1f, 10f, null);
 		Touch("GUIRight", 2);
+		Assert.Equal(7.3f, body.velocity.x, 3);
+		Touch("GUIRight", 2);
 		Assert.Equal(7.5f, body.velocity.x, 3);
 
 		Touch("GUIJump", 2);
@@ -390,6 +398,14 @@ public class JobTests : Host
 		Touch("changeGun_1");
 		Assert.True(slot2.activate);
 		Assert.False(slot1.activate);
+
+		Find<GunManager>("gunManager").defaultGun = slot2;
+		Engine.Frames(50);
+		Shoot(6);
+		Assert.True(slot2.activate);
+		Find<Gun>("gunFire_2").AddAmount(10);
+		Engine.Frames(55);
+		Assert.Equal(6, Icons(2));
 	}
 
 	[Fact]
@@ -493,6 +509,7 @@ public class JobTests : Host
 		Touch("GUIFire");
 		Assert.Equal(2, Engine.FindAll<Bullet>().Length);
 		Assert.All(Engine.FindAll<Bullet>(), b => Assert.Equal(2f, b.damage));
+		Touch("GUIRight");
 		Touch("GUIRight", 2);
 		Assert.Equal(7.5f, Player.rigidbody2D.velocity.x, 3);
 
@@ -648,6 +665,7 @@ public class JobTests : Host
 		timed.delayExp = 0.1f;
 		Engine.Frame();
 		rocket.SendMessage("OnTriggerEnter2D", enemies[1].collider2D);
+		rocket.SendMessage("OnTriggerEnter2D", ground);
 		Engine.Frames(6);
 		Assert.Equal(0, Count("rocket") + Count("timed"));
 		Assert.Equal(2, Count("explosion(Clone)"));
@@ -672,6 +690,7 @@ public class JobTests : Host
 		Engine.Frame();
 		Assert.Equal(1, Count("grenade"));
 		grenade.SendMessage("OnTriggerEnter2D", enemies[1].collider2D);
+		grenade.SendMessage("OnTriggerEnter2D", box.collider2D);
 		Engine.Frame();
 		Assert.Equal(0, Count("grenade"));
 		Assert.Equal(3, Count("explosion(Clone)"));

@@ -131,8 +131,8 @@ public class RuleTests : Host
 		Level(() =>
 		{
 			AddAmmu ammo = Pickup<AddAmmu>("ammo");
-			ammo.ID = new[] { 3 };
-			ammo.numberAmmu = new[] { 5 };
+			ammo.ID = new[] { 2, 3 };
+			ammo.numberAmmu = new[] { 5, 5 };
 			Pickup<AddGrenade>("grenades").number = 1;
 			Pickup<AddHealth>("health");
 			Pickup<AddMine>("mines").number = 1;
@@ -148,7 +148,7 @@ public class RuleTests : Host
 			GameObject.Find(pickup).SendMessage("OnTriggerEnter2D", PlayerCollider);
 		Engine.Frame();
 		Assert.All(pickups, p => Assert.Equal(1, Count(p)));
-		Assert.Equal(new[] { "12", "2", "2", "2" }, new[] { "amuText_3", "grenadeText", "mineText", "transmitterText" }.Select(t => Find<GUIText>(t).text));
+		Assert.Equal(new[] { "12", "12", "2", "2", "2" }, new[] { "amuText_2", "amuText_3", "grenadeText", "mineText", "transmitterText" }.Select(t => Find<GUIText>(t).text));
 		Assert.Equal(50f, Player.GetComponent<PlayerHealth>().health);
 		Assert.Equal(1f, Player.GetComponent<PowerUp>().speedFactor);
 	}
