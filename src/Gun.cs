@@ -87,7 +87,8 @@ public class Gun : MonoBehaviour {
                 }
             }
         }
-        // The AudioSource holds the reload sound, which Fire plays when a reload starts.
+        // The AudioSource holds the reload sound, which Fire and AddAmount play when a reload
+        // starts.
         audio.clip = reloadClips;
         if (ammunition > ammunitionMax)
             ammunition = ammunitionMax;
