@@ -12,7 +12,7 @@ public class AddGold : MonoBehaviour
 	void Awake()
 	{
 		// An object named waveControl must exist when the pickup wakes.
-		waveControl = GameObject.Find("waveControl").GetComponent("WaveControl") as WaveControl;	
+		waveControl = GameObject.Find("waveControl").GetComponent<WaveControl>();	
 	}
 	
 	//---------------------------------------------------------------

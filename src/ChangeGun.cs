@@ -16,7 +16,7 @@ public class ChangeGun : MonoBehaviour
 	void Start () 
 	{
 		// An object tagged GunManager must exist at Start.
-		gunManager = GameObject.FindGameObjectWithTag("GunManager").GetComponent<GunManager>() as GunManager;	
+		gunManager = GameObject.FindGameObjectWithTag("GunManager").GetComponent<GunManager>();	
 	}
 	
 	//---------------------------------------------------------------
