@@ -21,8 +21,8 @@ public class GUIMagazine : MonoBehaviour {
     private GameControl gameControl;
 
 	void Awake () {
-        GameObject gameObject = GameObject.FindWithTag("GameControl");
-        if (gameObject != null){ gameControl = gameObject.GetComponent<GameControl>(); }
+        GameObject objGameControl = GameObject.FindWithTag("GameControl");
+        if (objGameControl != null){ gameControl = objGameControl.GetComponent<GameControl>(); }
 
         if (gameControl != null){
             int gunLevel = gameControl.GunLevel(ID);

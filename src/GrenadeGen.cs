@@ -23,8 +23,8 @@ public class GrenadeGen : MonoBehaviour {
         playerControl = GetComponentInParent<PlayerControl>();
         grenadeText = GameObject.Find("grenadeText").GetComponent<TextCounter>();
 
-        GameObject gameObject = GameObject.FindWithTag("GameControl");
-        if (gameObject != null){ gameControl = gameObject.GetComponent<GameControl>(); }
+        GameObject objGameControl = GameObject.FindWithTag("GameControl");
+        if (objGameControl != null){ gameControl = objGameControl.GetComponent<GameControl>(); }
 
         if (gameControl != null){
             int bagLevel = gameControl.bagLevel;

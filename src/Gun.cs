@@ -58,8 +58,8 @@ public class Gun : MonoBehaviour {
         // value.
         reloadProgress = reloadTime;
 
-        GameObject gameObject = GameObject.FindWithTag("GameControl");
-        if (gameObject != null){ gameControl = gameObject.GetComponent<GameControl>(); }
+        GameObject objGameControl = GameObject.FindWithTag("GameControl");
+        if (objGameControl != null){ gameControl = objGameControl.GetComponent<GameControl>(); }
 
         if (gameControl != null){
             int gunLevel = gameControl.GunLevel(ID);

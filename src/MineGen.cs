@@ -20,8 +20,8 @@ public class MineGen : MonoBehaviour {
         playerControl = GetComponentInParent<PlayerControl>();
         mineText = GameObject.Find("mineText").GetComponent<TextCounter>();
 
-        GameObject gameObject = GameObject.FindWithTag("GameControl");
-        if (gameObject != null){ gameControl = gameObject.GetComponent<GameControl>(); }
+        GameObject objGameControl = GameObject.FindWithTag("GameControl");
+        if (objGameControl != null){ gameControl = objGameControl.GetComponent<GameControl>(); }
 
         if (gameControl != null){
             int bagLevel = gameControl.bagLevel;

@@ -23,8 +23,8 @@ public class TransmitterGen : MonoBehaviour {
         equipment = GetComponentInParent<Equipment>();
         transmitterText = GameObject.Find("transmitterText").GetComponent<TextCounter>();
 
-        GameObject gameObject = GameObject.FindWithTag("GameControl");
-        if (gameObject != null){ gameControl = gameObject.GetComponent<GameControl>(); }
+        GameObject objGameControl = GameObject.FindWithTag("GameControl");
+        if (objGameControl != null){ gameControl = objGameControl.GetComponent<GameControl>(); }
 
         if (gameControl != null){
             int bagLevel = gameControl.bagLevel;
