@@ -98,13 +98,13 @@ public class Gun : MonoBehaviour {
         if (!activate)
             return;
 
-        // Test final de munição
+        // Out of ammunition
         if (ammunition == 0 && bulletNumber == 0){
             playerControl.control.Fire();
             return;
         }
 
-        // Processo de regar
+        // Reloading
         if (reloadCount){
             reloadProgress -= Time.deltaTime;
             if (reloadProgress <= 0){
@@ -114,7 +114,7 @@ public class Gun : MonoBehaviour {
             }
             playerControl.control.Fire();
         }
-        // Processo de tiro
+        // Firing
         else{
             bool fire = playerControl.control.Fire();
             // Fire comes from the on-screen control or, only with the GUI inactive, the Fire
